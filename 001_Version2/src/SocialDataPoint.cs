@@ -1,6 +1,6 @@
-namespace Version2
+namespace Version2.Recent
 {
-    using TwitterUtil;
+    using static TwitterUtil;
 
     /// <summary>
     /// One collected geolocated post: position, time, text, picture and poster details, tagged with

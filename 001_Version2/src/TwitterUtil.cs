@@ -1,4 +1,4 @@
-namespace Version2
+namespace Version2.Recent
 {
     using System;
     using System.Collections.Generic;
