@@ -25,9 +25,8 @@ namespace Version2 {
 			//but it works and locations are pretty much static so I don't have to worry about jerky API
 			address = address.ToUpper();
 			String temp;
-			// Lookup uses the upper-cased address before ':' is replaced, so an address containing
-			// ':' is stored under a different key and never hits the cache.
-			if (getCodedAddrs().TryGetValue(address, out temp)) {
+			// Looked up under the key writeToFile stores: upper-cased, with ':' replaced by ' '.
+			if (getCodedAddrs().TryGetValue(address.Replace(":", " "), out temp)) {
 				// Parse uses the current culture, so the file must be read under the same culture
 				// that wrote it.
 				return new double[] { Double.Parse(temp.Split(',')[0]), Double.Parse(temp.Split(',')[1]) };
