@@ -34,12 +34,10 @@ namespace Version2 {
 				Directory.CreateDirectory("Social Data");
 			}
 			// Named by date and hour, e.g. "3-14-2024 1500.csv"; ToShortDateString is
-			// culture-dependent. OpenOrCreate does not truncate, so reopening an existing longer
-			// file overwrites from the start and leaves old bytes after.
-			fileStream = new FileStream("Social Data\\" + DateTime.Now.ToShortDateString().Replace("/", "-") + " " + DateTime.Now.Hour.ToString() + "00.csv", System.IO.FileMode.OpenOrCreate);
+			// culture-dependent. An existing file of that hour is truncated and written anew.
+			fileStream = new FileStream("Social Data\\" + DateTime.Now.ToShortDateString().Replace("/", "-") + " " + DateTime.Now.Hour.ToString() + "00.csv", System.IO.FileMode.Create);
 			sWriter = new StreamWriter(fileStream);
-			// Header lists six columns but rows write seven; the picture link has no heading.
-			sWriter.WriteLine("EntryTime,EntryID,Latitude,Longitude,Entry,User");
+			sWriter.WriteLine("EntryTime,EntryID,Latitude,Longitude,Entry,User,PictureUrl");
 			initialized = true;
 		}
 
@@ -53,9 +51,9 @@ namespace Version2 {
 				initialize();
 
 			foreach (SocialDataPoint d in data) {
-				// Text and user name are written unquoted, so commas or line breaks in them shift
-				// columns. NaN coordinates become empty cells.
-				sWriter.WriteLine("{0},{1},{2},{3},{4},{5},{6}", d.BirthDate, d.Id, d.Lat.ToString().Replace("NaN", ""), d.Lon.ToString().Replace("NaN", ""), d.Text, d.User.Name, d.PictureUrl);
+				// Text and user name are quoted CSV fields, inner quotes doubled. NaN coordinates
+				// become empty cells.
+				sWriter.WriteLine("{0},{1},{2},{3},\"{4}\",\"{5}\",{6}", d.BirthDate, d.Id, d.Lat.ToString().Replace("NaN", ""), d.Lon.ToString().Replace("NaN", ""), d.Text?.Replace("\"", "\"\""), d.User.Name?.Replace("\"", "\"\""), d.PictureUrl);
 			}
 		}
 

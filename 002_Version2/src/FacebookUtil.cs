@@ -47,9 +47,7 @@ namespace Version2
             foreach (dynamic orow in outputresult[0].data)
             {
                 // Rows with neither place nor location count toward the total but print nothing.
-                if (orow.place != null)
-                    Console.WriteLine("{0}: \"{1}\"", orow.from.name, orow.message);
-                if (orow.location != null)
+                if (orow.place != null || orow.location != null)
                     Console.WriteLine("{0}: \"{1}\"", orow.from.name, orow.message);
             }
         }

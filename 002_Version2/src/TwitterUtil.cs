@@ -136,12 +136,13 @@ namespace Version2
             {
                 logger.Debug("Received new search request (or large alteration of parameters). " +
                 "Pulling new data.");
-                // A null from getTweets leaves the cache metadata unchanged, so the next call
-                // fetches again.
-                this.data = getTweets(sp.Latitude, sp.Longitude, sp.Radius, sp.DateAndTime,
+                // A null or empty result leaves data and the cache metadata as they were, so both
+                // still describe the same earlier search.
+                List<SocialDataPoint> found = getTweets(sp.Latitude, sp.Longitude, sp.Radius, sp.DateAndTime,
                     sp.MinutesBeforeAndAfter, new SocialMedium[] { SocialMedium.TWITTER });
-                if (data == null)
-                    return null;
+                if (found == null || found.Count == 0)
+                    return found;
+                this.data = found;
 
                 // Passes the last point as the earliest and the first as the latest, because
                 // search results come newest first.
@@ -294,7 +295,7 @@ namespace Version2
 
                 logger.Debug("Searching page: " + cnt);
                 cnt++;
-            } while (search != null && (t[t.Count - 1].CreatedAt > startAt && cnt < 20));
+            } while (search != null && search.Count > 0 && (t[t.Count - 1].CreatedAt > startAt && cnt < 20));
             // Only go through 20 pages; times out anyway
 
             if (search == null)
@@ -305,7 +306,8 @@ namespace Version2
             }
 
             logger.Debug("Found a total of " + search.Statuses.Count + " results.");
-            logger.Debug("Latest: " + t[0].CreatedAt.ToLocalTime() + " Earliest: " + t[t.Count - 1].CreatedAt.ToLocalTime());
+            if (t.Count > 0)
+                logger.Debug("Latest: " + t[0].CreatedAt.ToLocalTime() + " Earliest: " + t[t.Count - 1].CreatedAt.ToLocalTime());
             return t;
         }
 
