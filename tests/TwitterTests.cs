@@ -38,13 +38,22 @@ namespace Tests
             Assert.Equal("http://pic/1", found[1].PictureUrl);
         }
 
-        [Fact]
-        public void SearchInsideEarlierWindowIsAnsweredFromItsData()
+        /// <summary>
+        /// A TwitterUtil whose last search, now plus or minus 60 minutes, found posts 50, 30 and 10 minutes old.
+        /// </summary>
+        private static TwitterUtil AfterFirstSearch()
         {
             var twitter = new TwitterUtil();
             Write(new[] { Post(10, 50, ann, "old", 47.62, -122.35), Post(11, 30, ann, "middle", 47.62, -122.35),
                 Post(12, 10, ann, "new", 47.62, -122.35) });
             twitter.search(Around(0, 60));
+            return twitter;
+        }
+
+        [Fact]
+        public void SearchInsideEarlierWindowIsAnsweredFromItsData()
+        {
+            var twitter = AfterFirstSearch();
             Write(new[] { Post(11, 30, ann, "changed", 47.62, -122.35), Post(14, 29, ann, "wide", 47.65, -122.5) });
 
             Assert.Equal(new[] { "middle" }, Texts(twitter.search(Around(30, 10))));
@@ -54,10 +63,7 @@ namespace Tests
         [Fact]
         public void EmptyOrRefusedSearchKeepsEarlierData()
         {
-            var twitter = new TwitterUtil();
-            Write(new[] { Post(10, 50, ann, "old", 47.62, -122.35), Post(11, 30, ann, "middle", 47.62, -122.35),
-                Post(12, 10, ann, "new", 47.62, -122.35) });
-            twitter.search(Around(0, 60));
+            var twitter = AfterFirstSearch();
 
             Assert.Null(twitter.search(Around(0, 60, 150)));
             var empty = Around(0, 60);

@@ -4,6 +4,7 @@
 // every request: one place a line, "name|latitude|longitude". Every answer is an exact match of a
 // name, so of high confidence. Sign-in is not rebuilt: the key in Credentials is not checked.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -71,7 +72,7 @@ namespace GeocodeService
             return Task.FromResult(ReverseGeocode(request));
         }
 
-        private static GeocodeResponse Answer(System.Collections.Generic.IEnumerable<GeocodeResult> results)
+        private static GeocodeResponse Answer(IEnumerable<GeocodeResult> results)
         {
             return new GeocodeResponse { Results = results.Take(1).ToArray() };
         }
