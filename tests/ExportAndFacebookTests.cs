@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Version2;
 using Xunit;
+using static Tests.TwitterData;
 
 namespace Tests
 {
@@ -11,17 +12,20 @@ namespace Tests
         [Fact]
         public void ExportWritesWellFormedHourFile()
         {
-            Directory.CreateDirectory("Social Data");
-            string file = Path.Combine("Social Data", DateTime.Now.ToShortDateString().Replace("/", "-") + " " + DateTime.Now.Hour + "00.csv");
-            File.WriteAllText(file, new string('x', 5000) + "\nold,row\n");
-            var post = new SocialDataPoint { Id = 7, Lat = 47.5, Lon = double.NaN, BirthDate = DateTime.Now, Text = "Hi, \"you\"\nthere",
-                User = new UserInfo { Name = "ann" }, PictureUrl = "http://p" };
+            UnderCommaDecimals(() =>
+            {
+                Directory.CreateDirectory("Social Data");
+                string file = Path.Combine("Social Data", DateTime.Now.ToShortDateString().Replace("/", "-") + " " + DateTime.Now.Hour + "00.csv");
+                File.WriteAllText(file, new string('x', 5000) + "\nold,row\n");
+                var post = new SocialDataPoint { Id = 7, Lat = 47.5, Lon = double.NaN, BirthDate = DateTime.Now, Text = "Hi, \"you\"\nthere",
+                    User = new UserInfo { Name = "ann" }, PictureUrl = "http://p" };
 
-            ExportToCSV.SaveToFile(new List<SocialDataPoint> { post });
-            ExportToCSV.Dispose();
+                ExportToCSV.SaveToFile(new List<SocialDataPoint> { post });
+                ExportToCSV.Dispose();
 
-            Assert.Equal("EntryTime,EntryID,Latitude,Longitude,Entry,User,PictureUrl\n"
-                + post.BirthDate + ",7,47.5,,\"Hi, \"\"you\"\"\nthere\",\"ann\",http://p\n", File.ReadAllText(file));
+                Assert.Equal("EntryTime,EntryID,Latitude,Longitude,Entry,User,PictureUrl\n"
+                    + post.BirthDate + ",7,47.5,,\"Hi, \"\"you\"\"\nthere\",\"ann\",http://p\n", File.ReadAllText(file));
+            });
         }
 
         [Fact]

@@ -69,5 +69,22 @@ namespace Tests
 
             Assert.Equal(new[] { "near" }, Texts(found));
         }
+
+        [Fact]
+        public void CommaDecimalCultureKeepsCoordinates()
+        {
+            Places(SeattleLat, SeattleLon);
+            Write(new[] { Post(10, 30, User(1, "SeattleNews"), "near", 47.63, -122.35) });
+            UnderCommaDecimals(() =>
+            {
+                BingGeoCodeAPI.GeocodeAddress(place);
+                double[] cached = BingGeoCodeAPI.GeocodeAddress(place);
+                var found = new TwitterUtil().search(new SearchParameters { Address = place, Latitude = cached[0], Longitude = cached[1],
+                    Radius = 5, DateAndTime = DateTime.Now, MinutesBeforeAndAfter = 60 });
+
+                Assert.Equal(new[] { SeattleLat, SeattleLon }, cached);
+                Assert.Equal(new[] { "near" }, Texts(found));
+            });
+        }
     }
 }

@@ -45,6 +45,23 @@ namespace Tests
                 File.Move("twitter.json.new", "twitter.json");
         }
 
+        /// <summary>
+        /// Runs act with decimals written with a comma, as in German.
+        /// </summary>
+        public static void UnderCommaDecimals(Action act)
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                act();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         public static string[] Texts(System.Collections.Generic.IEnumerable<dynamic> points)
         {
             return points.Select(p => (string)p.Text).ToArray();

@@ -96,9 +96,12 @@ namespace Tests
             friends.AddRange(new[] { User(3, "PortlandNews"), User(4, "seattlelower"), bob });
             var posts = new List<Newtonsoft.Json.Linq.JObject> { Post(21, 9, bob, "bob first"), Post(22, 8, User(3, "PortlandNews"), "portland"),
                 Post(23, 7, User(4, "seattlelower"), "lower"), Post(20, 3, ann, "ann later") };
-            Write(posts.ToArray(), friends.ToArray());
             var heard = new List<string>();
             var twitter = new TwitterUtil();
+            Write(posts.ToArray(), User(3, "PortlandNews"));
+            twitter.init((status, e) => heard.Add("none followed"));
+            twitter.closeStream();
+            Write(posts.ToArray(), friends.ToArray());
 
             twitter.init((status, e) => { lock (heard) heard.Add(((Status)status).User.ScreenName + ": " + ((Status)status).Text); });
             WaitFor(() => heard.Count >= 2);
@@ -122,13 +125,28 @@ namespace Tests
         [Fact]
         public void RecentGivesPostsAroundAPoint()
         {
-            Write(new[] { Post(10, 30, ann, "near", 47.62, -122.35), Post(11, 20, ann, "far", 45.52, -122.68) });
+            Write(new[] { Post(9, 2 * 24 * 60, ann, "days ago", 47.62, -122.35), Post(10, 30, ann, "near", 47.61, -122.34),
+                Post(11, 20, ann, "far", 45.52, -122.68) });
 
             var found = new Version2.Recent.TwitterUtil().getLastAllFromNow(SeattleLat, SeattleLon, 5, 60,
                 new[] { Version2.Recent.TwitterUtil.SocialMedium.TWITTER });
 
             Assert.Equal(new[] { "near" }, Texts(found));
             Assert.Equal(10m, found[0].Id);
+            Assert.Equal(new[] { 47.61, -122.34 }, new[] { found[0].Lat, found[0].Lon });
+        }
+
+        [Fact]
+        public void RecentSearchReusesDataOnlyForSamePlace()
+        {
+            Write(new[] { Post(10, 30, ann, "Seattle", 47.62, -122.35), Post(11, 20, ann, "Portland", 45.52, -122.68) });
+            var recent = new Version2.Recent.TwitterUtil();
+            recent.search(Around(0, 10));
+            var portland = Around(0, 10);
+            portland.Latitude = 45.52;
+            portland.Longitude = -122.68;
+
+            Assert.Equal(new[] { "Portland" }, Texts(recent.search(portland)));
         }
 
         [Fact]

@@ -2,6 +2,7 @@ namespace Version2.Recent
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
     using System.Linq.Expressions;
     using System.Text.RegularExpressions;
@@ -75,11 +76,12 @@ namespace Version2.Recent
         {
             if (this.data != null && this.last != null)
             {
-                // Earlier results are reused only when the stored request's day matches the day at
-                // both ends of the new window. For example, a new time of 23:30 with 60 minutes
-                // ends at 00:30 the next day, so the data is fetched again.
-                if (this.last.DateAndTime.Day == sp.DateAndTime.AddMinutes(sp.MinutesBeforeAndAfter).Day
-                    && this.last.DateAndTime.Day == sp.DateAndTime.AddMinutes(-sp.MinutesBeforeAndAfter).Day)
+                // Earlier results are reused only for the same place and radius, when the stored
+                // request's date matches the date at both ends of the new window. For example, a new
+                // time of 23:30 with 60 minutes ends at 00:30 the next day, so the data is fetched again.
+                if (this.last.Latitude == sp.Latitude && this.last.Longitude == sp.Longitude && this.last.Radius == sp.Radius
+                    && this.last.DateAndTime.Date == sp.DateAndTime.AddMinutes(sp.MinutesBeforeAndAfter).Date
+                    && this.last.DateAndTime.Date == sp.DateAndTime.AddMinutes(-sp.MinutesBeforeAndAfter).Date)
                 {
                     this.logger.Info("Asking for info on same day, returning same results as before.");
                     return this.data;
@@ -117,12 +119,12 @@ namespace Version2.Recent
             double lat;
             double lon;
 
-            // Cached values have the form "lat,lon", for example "47.6,-122.3", and are split on
-            // the comma.
+            // Cached values have the form "lat,lon", for example "47.6,-122.3", written and read in
+            // the invariant culture, and are split on the comma.
             if (this.getCodes().ContainsKey(address) && this.getCodes()[address] != null)
             {
-                lat = double.Parse(this.getCodes()[address].Split(',')[0]);
-                lon = double.Parse(this.getCodes()[address].Split(',')[1]);
+                lat = double.Parse(this.getCodes()[address].Split(',')[0], CultureInfo.InvariantCulture);
+                lon = double.Parse(this.getCodes()[address].Split(',')[1], CultureInfo.InvariantCulture);
             }
             else
             {
@@ -140,7 +142,7 @@ namespace Version2.Recent
 
                 // Only successful geocodes are added, and the cache lasts as long as this
                 // instance.
-                this.getCodes()[address] = string.Concat(lat, ",", lon);
+                this.getCodes()[address] = string.Concat(lat.ToString(CultureInfo.InvariantCulture), ",", lon.ToString(CultureInfo.InvariantCulture));
                 this.logger.Debug("Added key:" + address + ", val:" + this.getCodes()[address]);
             }
 
@@ -239,7 +241,7 @@ namespace Version2.Recent
                     var lat = double.NaN;
                     string picUrl = null;
 
-                    var match = Regex.Match(tweet.Text, ".*(http://.*\\s*).*");
+                    var match = Regex.Match(tweet.Text, ".*(https?://\\S*).*");
                     if (match.Success)
                     {
                         picUrl = match.Groups[1].Value;
@@ -257,8 +259,8 @@ namespace Version2.Recent
                     results.Add(new SocialDataPoint
                     {
                         Id = Convert.ToDecimal(tweet.StatusID),
-                        Lat = lon,
-                        Lon = lat,
+                        Lat = lat,
+                        Lon = lon,
                         BirthDate = tweet.CreatedAt,
                         Text = tweet.Text,
                         PictureUrl = picUrl,
@@ -373,7 +375,8 @@ namespace Version2.Recent
                  where search.Type == SearchType.Search &&
                          search.Query == keyword &&
                          search.Count == 100 &&
-                         search.GeoCode == String.Format("{0},{1},{2}mi", lat, lon, radius) &&
+                         search.GeoCode == String.Format(CultureInfo.InvariantCulture, "{0},{1},{2}mi", lat, lon, radius) &&
+                         search.Since == since &&
                          search.Until == until
                  select search).SingleOrDefault();
 

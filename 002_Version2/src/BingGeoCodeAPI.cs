@@ -4,6 +4,7 @@ namespace Version2 {
 	using System.Linq;
 	using System.ServiceModel;
 	using System.Collections.Generic;
+	using System.Globalization;
 	using log4net;
 	using System.IO;
 
@@ -27,9 +28,8 @@ namespace Version2 {
 			String temp;
 			// Looked up under the key writeToFile stores: upper-cased, with ':' replaced by ' '.
 			if (getCodedAddrs().TryGetValue(address.Replace(":", " "), out temp)) {
-				// Parse uses the current culture, so the file must be read under the same culture
-				// that wrote it.
-				return new double[] { Double.Parse(temp.Split(',')[0]), Double.Parse(temp.Split(',')[1]) };
+				// Values are written and read in the invariant culture, whatever the current one.
+				return new double[] { Double.Parse(temp.Split(',')[0], CultureInfo.InvariantCulture), Double.Parse(temp.Split(',')[1], CultureInfo.InvariantCulture) };
 			}
 			logger.Debug(String.Format("Have not precoded \"{0}\", geocoding now.", address));
 			const string BING_MAPS_KEY = "YOUR_BING_MAPS_KEY";
@@ -50,13 +50,14 @@ namespace Version2 {
 			// A transport or service fault propagates to the caller; nothing is cached for that
 			// address.
 			GeocodeResponse geocodeResponse = geocodeService.Geocode(request);
+			geocodeService.Close();
 			// Only high-confidence results come back, so an empty array here means no confident
 			// match rather than no place at all.
 			if (geocodeResponse.Results.Length > 0) {
 				//if we got a result
 				//write it to file so we never have to hit the API again for that address
 				//also add it to our current dictionary
-				writeToFile(address, geocodeResponse.Results[0].Locations[0].Latitude + "," + geocodeResponse.Results[0].Locations[0].Longitude);
+				writeToFile(address, geocodeResponse.Results[0].Locations[0].Latitude.ToString(CultureInfo.InvariantCulture) + "," + geocodeResponse.Results[0].Locations[0].Longitude.ToString(CultureInfo.InvariantCulture));
 
 				return new double[] { geocodeResponse.Results[0].Locations[0].Latitude, geocodeResponse.Results[0].Locations[0].Longitude };
 			} else {
@@ -86,9 +87,9 @@ namespace Version2 {
 					while ((line = reader.ReadLine()) != null) {
 						logger.Debug("Reading in: \"" + line + "\" to geocoded address map.");
 						string[] pair = line.Split(':');
-						// A line without ':' or a repeated key throws here, the catch swallows it,
-						// and every later line is silently skipped.
-						codedAddrs.Add(pair[0], pair[1]);
+						// A line without ':' is skipped, and a repeated key keeps its last value.
+						if (pair.Length > 1)
+							codedAddrs[pair[0]] = pair[1];
 					}
 				} catch (Exception e) {
 					// Any read failure, including a missing file on first run, leaves a partial or

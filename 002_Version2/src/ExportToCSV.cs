@@ -1,6 +1,7 @@
 namespace Version2 {
 	using System;
 	using System.Collections.Generic;
+	using System.Globalization;
 	using System.IO;
 
 	/// <summary>
@@ -51,9 +52,9 @@ namespace Version2 {
 				initialize();
 
 			foreach (SocialDataPoint d in data) {
-				// Text and user name are quoted CSV fields, inner quotes doubled. NaN coordinates
-				// become empty cells.
-				sWriter.WriteLine("{0},{1},{2},{3},\"{4}\",\"{5}\",{6}", d.BirthDate, d.Id, d.Lat.ToString().Replace("NaN", ""), d.Lon.ToString().Replace("NaN", ""), d.Text?.Replace("\"", "\"\""), d.User.Name?.Replace("\"", "\"\""), d.PictureUrl);
+				// Text and user name are quoted CSV fields, inner quotes doubled. Coordinates are
+				// written in the invariant culture, and NaN ones become empty cells.
+				sWriter.WriteLine("{0},{1},{2},{3},\"{4}\",\"{5}\",{6}", d.BirthDate, d.Id, d.Lat.ToString(CultureInfo.InvariantCulture).Replace("NaN", ""), d.Lon.ToString(CultureInfo.InvariantCulture).Replace("NaN", ""), d.Text?.Replace("\"", "\"\""), d.User.Name?.Replace("\"", "\"\""), d.PictureUrl);
 			}
 		}
 

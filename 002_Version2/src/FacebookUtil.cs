@@ -31,9 +31,8 @@ namespace Version2
             mf.type = "post";
             double lat = 47.61992;
             double lon = -122.348725;
-            // Formatting follows the current culture, so where commas mark decimals the center
-            // becomes "47,61992,-122,348725" and the coordinates can't be told apart.
-            mf.center = String.Format("{0},{1}", lat, lon);
+            // Formatted in the invariant culture, so the center stays "47.61992,-122.348725".
+            mf.center = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1}", lat, lon);
 
             dynamic outputresult = fb.Get(mf);
             // The null test comes first so indexing is never tried on a null result.

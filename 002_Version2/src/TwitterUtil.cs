@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using LinqToTwitter;
 using System.Linq;
 using log4net;
@@ -79,8 +80,8 @@ namespace Version2
                         ids += (name.Identifier.UserID + ",");
                 });
             } while (cursor != "0");
-            // Drops the trailing comma left by the loop.
-            ids = ids.Substring(0, ids.Length - 1);
+            // Drops the trailing comma left by the loop; with no such account, ids stays empty.
+            ids = ids.TrimEnd(',');
 
             this.logger.Debug(String.Format("All ids: \n{0}\n", ids));
             this.uStream = (from stream in ctx.UserStream
@@ -202,7 +203,7 @@ namespace Version2
                     double lat = Double.NaN;
                     String url = null;
 
-                    Match matchedUrl = Regex.Match(status.Text, @".*(http://.*\s*).*");
+                    Match matchedUrl = Regex.Match(status.Text, @".*(https?://\S*).*");
                     if (matchedUrl.Success)
                         url = matchedUrl.Groups[1].Value;
 
@@ -218,8 +219,8 @@ namespace Version2
                     datapoints.Add(new SocialDataPoint()
                     {
                         Id = UInt64.Parse(status.StatusID),
-                        Lat = lon,
-                        Lon = lat,
+                        Lat = lat,
+                        Lon = lon,
                         BirthDate = status.CreatedAt.ToLocalTime(),
                         Text = status.Text,
                         PictureUrl = url,
@@ -280,7 +281,7 @@ namespace Version2
                           where s.Type == SearchType.Search &&
                           s.Query == keyword &&
                           s.Count == 100 &&
-                          s.GeoCode == string.Format("{0},{1},{2}mi", lat, lon, radius) &&
+                          s.GeoCode == string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}mi", lat, lon, radius) &&
                           s.Until == until.Date &&
                           s.MaxID == max
                           select s).SingleOrDefault();

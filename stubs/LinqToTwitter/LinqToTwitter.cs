@@ -116,14 +116,16 @@ namespace LinqToTwitter
         public string Query { get; set; }
         public int Count { get; set; }
         public string GeoCode { get; set; }
+        public DateTime Since { get; set; }
         public DateTime Until { get; set; }
         public ulong MaxID { get; set; }
         public List<Status> Statuses { get; set; }
         public SearchMetaData SearchMetaData { get; set; }
 
         /// <summary>
-        /// The posts holding Query within GeoCode's "lat,lon,Rmi", created before the day Until
-        /// (UTC) with ids up to MaxID (each test left out while unset), newest first, Count at most.
+        /// The posts holding Query within GeoCode's "lat,lon,Rmi", created from the day Since and
+        /// before the day Until (UTC) with ids up to MaxID (each test left out while unset), newest
+        /// first, Count at most.
         /// </summary>
         internal static Search Find(Search search)
         {
@@ -131,7 +133,8 @@ namespace LinqToTwitter
             string query = (search.Query ?? "").Trim();
             search.Statuses = Status.All(TwitterContext.Data())
                 .Where(s => s.Text.Contains(query) && s.Coordinates != null
-                    && Miles(geo[0], geo[1], s.Coordinates.Longitude, s.Coordinates.Latitude) <= geo[2]
+                    && Miles(geo[0], geo[1], s.Coordinates.Latitude, s.Coordinates.Longitude) <= geo[2]
+                    && (search.Since == default(DateTime) || s.CreatedAt >= search.Since.Date)
                     && (search.Until == default(DateTime) || s.CreatedAt < search.Until.Date)
                     && (search.MaxID == 0 || ulong.Parse(s.StatusID) <= search.MaxID))
                 .OrderByDescending(s => ulong.Parse(s.StatusID))
@@ -179,8 +182,8 @@ namespace LinqToTwitter
                 Text = (string)post["text"],
                 ScreenName = (string)post["user"]["screen_name"],
                 User = User.From(post["user"]),
-                // As in 2.x: Latitude takes the first number of Twitter's [longitude, latitude].
-                Coordinates = pair == null ? null : new Coordinate { Latitude = (double)pair[0], Longitude = (double)pair[1] }
+                // Twitter's JSON gives [longitude, latitude].
+                Coordinates = pair == null ? null : new Coordinate { Latitude = (double)pair[1], Longitude = (double)pair[0] }
             };
         }
     }
