@@ -216,9 +216,8 @@ namespace Version2.Recent
                 return null;
             }
 
-            var seek = dayAndTime;
             // Requests for times more than 7 days ago are refused before any query is made.
-            if (seek < DateTime.Now.AddDays(-7))
+            if (dayAndTime < DateTime.Now.AddDays(-7))
             {
                 this.logger.Info("Will not query Twitter for more than 7 days ago.");
                 return null;
