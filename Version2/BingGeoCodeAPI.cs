@@ -63,8 +63,7 @@ namespace Version2 {
 			} else {
 				// Callers get a plain Exception for a miss, and the miss is not cached, so the
 				// same address hits the service again next time.
-				System.Exception e = new Exception("No Results Found");
-				throw e;
+				throw new Exception("No Results Found");
 			}
 
 
