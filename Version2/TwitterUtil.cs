@@ -157,7 +157,7 @@ namespace Version2
             {
                 logger.Debug("Search optimized! Returning same data.");
                 return this.data.Where(sd => sd.BirthDate < sp.DateAndTime.AddMinutes(sp.MinutesBeforeAndAfter)
-                    && sd.BirthDate > sp.DateAndTime.AddMinutes(-sp.MinutesBeforeAndAfter)).ToList<SocialDataPoint>();
+                    && sd.BirthDate > sp.DateAndTime.AddMinutes(-sp.MinutesBeforeAndAfter)).ToList();
             }
         }
 
@@ -189,7 +189,7 @@ namespace Version2
 
             List<SocialDataPoint> datapoints = new List<SocialDataPoint>();
 
-            if (sources.Contains<SocialMedium>(SocialMedium.TWITTER))
+            if (sources.Contains(SocialMedium.TWITTER))
             {
                 List<Status> statusCollection = getTweetsForLocationAndRadius(latitude, longitude, radius, " ",
                     dayAndTime, minutesBeforeAndAfter);
@@ -231,7 +231,7 @@ namespace Version2
 
             // Asking for Facebook returns null for the whole call, even when Twitter points were
             // already collected.
-            if (sources.Contains<SocialMedium>(SocialMedium.FACEBOOK))
+            if (sources.Contains(SocialMedium.FACEBOOK))
             {
                 logger.Info("Cannot query Facebook; not implemented");
                 return null;
