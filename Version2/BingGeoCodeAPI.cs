@@ -25,11 +25,11 @@ namespace Version2 {
 			//should be more logically then pulling from a flat text file 
 			//but it works and locations are pretty much static so I don't have to worry about jerky API
 			address = address.ToUpper();
-			String temp;
+			String latLng;
 			// Looked up under the key writeToFile stores: upper-cased, with ':' replaced by ' '.
-			if (getCodedAddrs().TryGetValue(address.Replace(":", " "), out temp)) {
+			if (getCodedAddrs().TryGetValue(address.Replace(":", " "), out latLng)) {
 				// Values are written and read in the invariant culture, whatever the current one.
-				return new double[] { Double.Parse(temp.Split(',')[0], CultureInfo.InvariantCulture), Double.Parse(temp.Split(',')[1], CultureInfo.InvariantCulture) };
+				return new double[] { Double.Parse(latLng.Split(',')[0], CultureInfo.InvariantCulture), Double.Parse(latLng.Split(',')[1], CultureInfo.InvariantCulture) };
 			}
 			logger.Debug(String.Format("Have not precoded \"{0}\", geocoding now.", address));
 			const string BING_MAPS_KEY = "YOUR_BING_MAPS_KEY";

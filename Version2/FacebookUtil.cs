@@ -18,7 +18,7 @@ namespace Version2
         private static readonly ILog logger =
              LogManager.GetLogger(typeof(FacebookUtil));
 
-        public static void getStuff()
+        public static void printGeoQueryResults()
         {
             FacebookClient fb = new FacebookClient();
             fb.AppId = app_id;
@@ -26,15 +26,15 @@ namespace Version2
             
 
             Console.WriteLine("LOCATION--");
-            dynamic mf = new ExpandoObject();
-            mf.q = "the";
-            mf.type = "post";
+            dynamic parameters = new ExpandoObject();
+            parameters.q = "the";
+            parameters.type = "post";
             double lat = 47.61992;
             double lon = -122.348725;
             // Formatted in the invariant culture, so the center stays "47.61992,-122.348725".
-            mf.center = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1}", lat, lon);
+            parameters.center = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1}", lat, lon);
 
-            dynamic outputresult = fb.Get(mf);
+            dynamic outputresult = fb.Get(parameters);
             // The null test comes first so indexing is never tried on a null result.
             if (outputresult == null || outputresult[0] == null)
             {

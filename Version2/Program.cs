@@ -57,7 +57,7 @@ namespace Social_Media_Visualization
                             twitter.closeStream();
                             break;
                         case "facebook":
-                            FacebookUtil.getStuff();
+                            FacebookUtil.printGeoQueryResults();
                             break;
                         default:
                             Console.WriteLine("Commands: search <time> <minutes> <radius> <address>, recent <minutes> <radius> <address>, stream, close, facebook, quit");

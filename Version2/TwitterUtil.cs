@@ -73,11 +73,11 @@ namespace Version2
                 cursor = friendship.CursorMovement.Next;
 
                 // Obtain all user names that start with seattle
-                friendship.Users.ForEach(delegate(User name)
+                friendship.Users.ForEach(delegate(User user)
                 {
                     // The match is case-sensitive.
-                    if (name.Identifier.ScreenName.StartsWith("Seattle"))
-                        ids += (name.Identifier.UserID + ",");
+                    if (user.Identifier.ScreenName.StartsWith("Seattle"))
+                        ids += (user.Identifier.UserID + ",");
                 });
             } while (cursor != "0");
             // Drops the trailing comma left by the loop; with no such account, ids stays empty.
@@ -273,7 +273,7 @@ namespace Version2
             // MaxValue puts no upper limit on the first page.
             ulong max = UInt64.MaxValue;
             Search search = null;
-            List<Status> t = new List<Status>();
+            List<Status> statuses = new List<Status>();
             int cnt = 1;
             do
             {
@@ -289,14 +289,14 @@ namespace Version2
 
                 if (search != null && search.Count > 0)
                 {
-                    t.AddRange(search.Statuses);
+                    statuses.AddRange(search.Statuses);
                     // Reduce return size by looking at only what we need
                     max = UInt64.Parse(search.Statuses[search.Statuses.Count - 1].StatusID) - 1;
                 }
 
                 logger.Debug("Searching page: " + cnt);
                 cnt++;
-            } while (search != null && search.Count > 0 && (t[t.Count - 1].CreatedAt > startAt && cnt < 20));
+            } while (search != null && search.Count > 0 && (statuses[statuses.Count - 1].CreatedAt > startAt && cnt < 20));
             // Only go through 20 pages; times out anyway
 
             if (search == null)
@@ -307,9 +307,9 @@ namespace Version2
             }
 
             logger.Debug("Found a total of " + search.Statuses.Count + " results.");
-            if (t.Count > 0)
-                logger.Debug("Latest: " + t[0].CreatedAt.ToLocalTime() + " Earliest: " + t[t.Count - 1].CreatedAt.ToLocalTime());
-            return t;
+            if (statuses.Count > 0)
+                logger.Debug("Latest: " + statuses[0].CreatedAt.ToLocalTime() + " Earliest: " + statuses[statuses.Count - 1].CreatedAt.ToLocalTime());
+            return statuses;
         }
 
         public Dictionary<String, String> getCodes()

@@ -41,7 +41,7 @@ namespace Tests
             Console.SetOut(printed);
             try
             {
-                FacebookUtil.getStuff();
+                FacebookUtil.printGeoQueryResults();
             }
             finally
             {
